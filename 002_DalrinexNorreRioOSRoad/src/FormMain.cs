@@ -803,7 +803,7 @@ namespace Dalrinex.NorreRio.OSRoad
                 // if a transition is added the user sees the change.
                 checkBoxShowTransitions.Checked = true;
 
-                FormNewCurveElement dlgNewElement = new FormNewCurveElement(CurrentAlignment, ElementType.EntryCurveLeft, AddElementMode.Append);
+                FormNewCurveElement dlgNewElement = new FormNewCurveElement(CurrentAlignment, ElementType.CurveLeft, AddElementMode.Append);
                 dlgNewElement.ShowDialog();
                 SetControlEnableStates();
             }
@@ -818,7 +818,7 @@ namespace Dalrinex.NorreRio.OSRoad
                 // if a transition is added the user sees the change.
                 checkBoxShowTransitions.Checked = true;
 
-                FormNewCurveElement dlgNewElement = new FormNewCurveElement(CurrentAlignment, ElementType.EntryCurveRight, AddElementMode.Append);
+                FormNewCurveElement dlgNewElement = new FormNewCurveElement(CurrentAlignment, ElementType.CurveRight, AddElementMode.Append);
                 dlgNewElement.ShowDialog();
                 SetControlEnableStates();
             }
@@ -867,7 +867,7 @@ namespace Dalrinex.NorreRio.OSRoad
                 // if a transition is added the user sees the change.
                 checkBoxShowTransitions.Checked = true;
 
-                FormNewCurveElement dlgNewElement = new FormNewCurveElement(CurrentAlignment, ElementType.EntryCurveLeft, AddElementMode.Insert);
+                FormNewCurveElement dlgNewElement = new FormNewCurveElement(CurrentAlignment, ElementType.CurveLeft, AddElementMode.Insert);
                 dlgNewElement.ShowDialog();
                 SetControlEnableStates();
             }
@@ -882,7 +882,7 @@ namespace Dalrinex.NorreRio.OSRoad
                 // if a transition is added the user sees the change.
                 checkBoxShowTransitions.Checked = true;
 
-                FormNewCurveElement dlgNewElement = new FormNewCurveElement(CurrentAlignment, ElementType.EntryCurveRight, AddElementMode.Insert);
+                FormNewCurveElement dlgNewElement = new FormNewCurveElement(CurrentAlignment, ElementType.CurveRight, AddElementMode.Insert);
                 dlgNewElement.ShowDialog();
                 SetControlEnableStates();
             }

@@ -164,11 +164,11 @@ namespace Dalrinex.NorreRio.OSRoad
             // ArgumentOutOfRangeException.
             switch (elementType)
             {
-                case ElementType.CurveHorizontalLeftCircular:
+                case ElementType.CurveLeft:
                     Text = "New Curve Left";
                     break;
 
-                case ElementType.CurveHorizontalRightCircular:
+                case ElementType.CurveRight:
                     Text = "New Curve Right";
                     break;
 
@@ -177,7 +177,7 @@ namespace Dalrinex.NorreRio.OSRoad
             }
 
             // The enum name is prefixed to the type-specific title, e.g. Insert with
-            // CurveHorizontalRightCircular gives "Insert New Curve Right".
+            // CurveRight gives "Insert New Curve Right".
             Text = string.Format("{0} {1}", AddElementMode.ToString(), Text);
 
 
@@ -239,11 +239,11 @@ namespace Dalrinex.NorreRio.OSRoad
         /// </summary>
         private void PreloadDefaultValues()
         {
-            if (Alignment.CurrentDirection == Direction.PrimaryDirection)
+            if (Alignment.CurrentDirection == Direction.AB)
             {
                 // An empty list falls into this branch even in Insert mode, so the row-indexed
                 // lookups below are never reached with no elements.
-                if (AddElementMode == AddElementMode.Add
+                if (AddElementMode == AddElementMode.Append
                     || Alignment.CurrentElements.Count == 0)
                 {
                     DesiredSpeedAB = Alignment.CurrentElements.GetDefaultDesiredSpeed();
@@ -264,7 +264,7 @@ namespace Dalrinex.NorreRio.OSRoad
 
                 if (Alignment.CurrentElements.Count > 0)
                 {
-                    if (AddElementMode == AddElementMode.Add)
+                    if (AddElementMode == AddElementMode.Append)
                     {
                         // Appending continues from the last element's end chainage; inserting
                         // continues from the selected row's end chainage, because the new curve is
@@ -287,7 +287,7 @@ namespace Dalrinex.NorreRio.OSRoad
             else
             {
 
-                if (AddElementMode == AddElementMode.Add
+                if (AddElementMode == AddElementMode.Append
                     || Alignment.CurrentElements.Count == 0)
                 {
                     // The roles are swapped here: the current list supplies the BA speed and the
@@ -307,7 +307,7 @@ namespace Dalrinex.NorreRio.OSRoad
 
                 if (Alignment.CurrentElements.Count > 0)
                 {
-                    if (AddElementMode == AddElementMode.Add)
+                    if (AddElementMode == AddElementMode.Append)
                     {
                         // In this direction the new curve's end is pinned instead: Add uses the
                         // first element's start chainage and Insert uses the selected row's start
@@ -392,7 +392,7 @@ namespace Dalrinex.NorreRio.OSRoad
 
             #endregion
 
-            if (Alignment.CurrentDirection == Direction.PrimaryDirection)
+            if (Alignment.CurrentDirection == Direction.AB)
             {
                 // The AB element takes the chainages in WorkElement's order, and the BA element
                 // below receives them swapped, so each direction runs from its own start to its
@@ -539,7 +539,7 @@ namespace Dalrinex.NorreRio.OSRoad
             // corrected the field.
             ErrorProvider.Clear();
 
-            if (Alignment.CurrentDirection == Direction.PrimaryDirection)
+            if (Alignment.CurrentDirection == Direction.AB)
             {
                 // The End Chainage of the current element is calculated from the
                 // StartChainage, Length & radius of the next element.  We need
@@ -687,7 +687,7 @@ namespace Dalrinex.NorreRio.OSRoad
         /// </summary>
         private void Form_Shown(object sender, System.EventArgs e)
         {
-            if (Alignment.CurrentDirection == Direction.PrimaryDirection)
+            if (Alignment.CurrentDirection == Direction.AB)
             {
                 if (Alignment.MeasurementMode == MeasurementMode.Imperial)
                 {

@@ -423,9 +423,9 @@ namespace Dalrinex.NorreRio.OSRoad
                     // so no gap is left where the hidden metric panel sits.
                     panelImperial.Left = panelMetric.Left;
                     break;
-                // Dual keeps both panels side by side; both bind to the same WorkElement, so
+                // Both keeps both panels side by side; both bind to the same WorkElement, so
                 // metric and imperial values describe one element.
-                case MeasurementMode.Dual:
+                case MeasurementMode.Both:
                     panelMetric.Visible = true;
                     panelImperial.Visible = true;
                     break;

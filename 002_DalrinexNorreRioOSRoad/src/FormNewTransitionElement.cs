@@ -25,8 +25,8 @@ namespace Dalrinex.NorreRio.OSRoad
 
         /// <summary>
         /// Defaults are loaded before BindControls so the bound boxes open showing the seeded
-        /// chainage. The caption is prefixed with the mode name, so Add mode with the designer text
-        /// "New Transition" reads "Add New Transition".
+        /// chainage. The caption is prefixed with the mode name, so Append mode with the designer text
+        /// "New Transition" reads "Append New Transition".
         /// </summary>
         public FormNewTransitionElement(Alignment alignment, AddElementMode addElementMode)
         {
@@ -113,11 +113,11 @@ namespace Dalrinex.NorreRio.OSRoad
         /// </summary>
         private void PreloadDefaultValues()
         {
-            if (this.Alignment.CurrentDirection == Direction.Forward)
+            if (this.Alignment.CurrentDirection == Direction.AB)
             {
                 if (this.Alignment.CurrentElements.Count > 0)
                 {
-                    if (this.AddElementMode == AddElementMode.Add)
+                    if (this.AddElementMode == AddElementMode.Append)
                     {
                         this.WorkElement.StartChainage = this.Alignment.CurrentElements.LastElement.EndChainage;
                     }
@@ -137,7 +137,7 @@ namespace Dalrinex.NorreRio.OSRoad
             {
                 if (this.Alignment.CurrentElements.Count > 0)
                 {
-                    if (this.AddElementMode == AddElementMode.Add)
+                    if (this.AddElementMode == AddElementMode.Append)
                     {
                         this.WorkElement.EndChainage = this.Alignment.CurrentElements.FirstElement.StartChainage;
                     }
@@ -176,7 +176,7 @@ namespace Dalrinex.NorreRio.OSRoad
         {
             Element addedElement = null;
 
-            if (this.Alignment.CurrentDirection == Direction.Forward)
+            if (this.Alignment.CurrentDirection == Direction.AB)
             {
                 Element newElementC = new Element(this.WorkElement.ElementType, 0.0, this.WorkElement.Length, this.WorkElement.StartChainage, this.WorkElement.EndChainage, 0.0, 0.0, this.WorkElement.Remarks);
                 Element newElementB = new Element(this.WorkElement.ElementType, 0.0, this.WorkElement.Length, this.WorkElement.EndChainage, this.WorkElement.StartChainage, 0.0, 0.0, this.WorkElement.Remarks);
@@ -265,7 +265,7 @@ namespace Dalrinex.NorreRio.OSRoad
 
             this.ErrorProvider.Clear();
 
-            if (this.Alignment.CurrentDirection == Direction.Forward)
+            if (this.Alignment.CurrentDirection == Direction.AB)
             {
                 if (!this.WorkElement.HasExplicitEndChainage && !this.WorkElement.HasExplicitLength)
                 {

@@ -262,7 +262,7 @@ namespace Dalrinex.NorreRio.OSRoadLibrary {
             }
 
             int index = 0;
-            if (Alignment.CurrentDirection == AlignmentDirection.Down) {
+            if (Alignment.CurrentDirection == Direction.BA) {
                 index = RowCount - 1;
             }
 
