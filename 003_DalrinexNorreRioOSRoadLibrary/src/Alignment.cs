@@ -580,10 +580,13 @@ namespace Dalrinex.NorreRio.OSRoadLibrary
             }
 
             // A List does not tell the grid of changes, so the grid is bound anew; transitions
-            // hidden before stay hidden.
+            // hidden before stay hidden. Columns are not sized while the old ones are removed, as
+            // sizing formats cells of columns already gone.
             bool showTransitions = this.GridView.ShowTransitions;
+            this.GridView.AutoSizeColumnsMode = DataGridViewAutoSizeColumnsMode.None;
             this.GridView.DataSource = null;
             this.GridView.DataSource = this.CurrentElements;
+            this.GridView.AutoSizeColumnsMode = DataGridViewAutoSizeColumnsMode.AllCells;
             if (!showTransitions)
             {
                 this.GridView.ShowTransitions = true;
