@@ -46,7 +46,11 @@ namespace Dalrinex.NorreRio.OSRoadLibrary
             this.elementsBA.ApproachSpeed = approachSpeedBA;
             this.StartChainage = chainage;
             this.LimitingCurveSpeedMargin = 5;
+            // The grid gets its own binding context and window, so it has its columns before it is
+            // placed on a tab page.
             this.GridView = new AlignmentGridView(this);
+            this.GridView.BindingContext = new BindingContext();
+            this.GridView.Handle.ToInt64();
             this.GridView.DataSource = this.CurrentElements;
         }
 
@@ -379,6 +383,7 @@ namespace Dalrinex.NorreRio.OSRoadLibrary
             }
             this.FileSpec = fileSpec;
             this.IsModified = false;
+            this.UpdateIsInvalid();
         }
 
         public void SaveDataToFile()
@@ -593,9 +598,14 @@ namespace Dalrinex.NorreRio.OSRoadLibrary
                 this.GridView.ShowTransitions = false;
             }
 
-            this.IsInvalid = this.elementsAB.Count == 0 || this.elementsAB.HasInvalidSequence || this.elementsBA.HasInvalidSequence;
+            this.UpdateIsInvalid();
             stopwatch.Stop();
             this.Recalculated?.Invoke(this, new EventArgs<long>(stopwatch.ElapsedMilliseconds));
+        }
+
+        private void UpdateIsInvalid()
+        {
+            this.IsInvalid = this.elementsAB.Count == 0 || this.elementsAB.HasInvalidSequence || this.elementsBA.HasInvalidSequence;
         }
 
         /// <summary>

@@ -2,6 +2,10 @@ using System;
 using System.Reflection;
 using System.Windows.Forms;
 using Dalrinex.NorreRio.OSRoadLibrary;
+using Xunit;
+
+// Windows Forms under Mono takes one test at a time.
+[assembly: CollectionBehavior(DisableTestParallelization = true)]
 
 namespace Dalrinex.NorreRio.OSRoad.Tests
 {
