@@ -79,24 +79,28 @@ namespace Dalrinex.NorreRio.OSRoad
             // Metric and imperial panels stand side by side, as in the New... dialogs.
             this.panelMetric.Location = new Point(108, 8);
             this.panelMetric.Size = new Size(120, 78);
+            this.panelMetric.TabIndex = 0;
             this.panelImperial.Location = new Point(231, 8);
             this.panelImperial.Size = new Size(120, 78);
+            this.panelImperial.TabIndex = 1;
             this.panelRadiusMetric.Location = new Point(108, 86);
             this.panelRadiusMetric.Size = new Size(120, 26);
+            this.panelRadiusMetric.TabIndex = 2;
             this.panelRadiusImperial.Location = new Point(231, 86);
             this.panelRadiusImperial.Size = new Size(120, 26);
-            this.textBoxStartChainage = AddBox(this.panelMetric, "textBoxStartChainage", 3, "m", "#######0.###");
-            this.textBoxEndChainage = AddBox(this.panelMetric, "textBoxEndChainage", 29, "m", "#######0.###");
-            this.textBoxLength = AddBox(this.panelMetric, "textBoxLength", 55, "m", "#######0.###");
-            this.textBoxStartChainageImperial = AddBox(this.panelImperial, "textBoxStartChainageImperial", 3, "ft", "#######0.###");
-            this.textBoxEndChainageImperial = AddBox(this.panelImperial, "textBoxEndChainageImperial", 29, "ft", "#######0.###");
-            this.textBoxLengthImperial = AddBox(this.panelImperial, "textBoxLengthImperial", 55, "ft", "#######0.###");
-            this.textBoxRadius = AddBox(this.panelRadiusMetric, "textBoxRadius", 3, "m", "#######0.###");
-            this.textBoxRadiusImperial = AddBox(this.panelRadiusImperial, "textBoxRadiusImperial", 3, "ft", "#######0.###");
-            this.textBoxDesiredSpeedAB = AddBox(this, "textBoxDesiredSpeedAB", 117, "km/h", "F0");
-            this.textBoxDesiredSpeedBA = AddBox(this, "textBoxDesiredSpeedBA", 143, "km/h", "F0");
-            this.textBoxSuperelevationAB = AddBox(this, "textBoxSuperelevationAB", 169, "%", "F1");
-            this.textBoxSuperelevationBA = AddBox(this, "textBoxSuperelevationBA", 195, "%", "F1");
+            this.panelRadiusImperial.TabIndex = 3;
+            this.textBoxStartChainage = AddBox(this.panelMetric, "textBoxStartChainage", 3, "m", "#######0.###", 0);
+            this.textBoxEndChainage = AddBox(this.panelMetric, "textBoxEndChainage", 29, "m", "#######0.###", 1);
+            this.textBoxLength = AddBox(this.panelMetric, "textBoxLength", 55, "m", "#######0.###", 2);
+            this.textBoxStartChainageImperial = AddBox(this.panelImperial, "textBoxStartChainageImperial", 3, "ft", "#######0.###", 0);
+            this.textBoxEndChainageImperial = AddBox(this.panelImperial, "textBoxEndChainageImperial", 29, "ft", "#######0.###", 1);
+            this.textBoxLengthImperial = AddBox(this.panelImperial, "textBoxLengthImperial", 55, "ft", "#######0.###", 2);
+            this.textBoxRadius = AddBox(this.panelRadiusMetric, "textBoxRadius", 3, "m", "#######0.###", 0);
+            this.textBoxRadiusImperial = AddBox(this.panelRadiusImperial, "textBoxRadiusImperial", 3, "ft", "#######0.###", 0);
+            this.textBoxDesiredSpeedAB = AddBox(this, "textBoxDesiredSpeedAB", 117, "km/h", "F0", 4);
+            this.textBoxDesiredSpeedBA = AddBox(this, "textBoxDesiredSpeedBA", 143, "km/h", "F0", 5);
+            this.textBoxSuperelevationAB = AddBox(this, "textBoxSuperelevationAB", 169, "%", "F1", 6);
+            this.textBoxSuperelevationBA = AddBox(this, "textBoxSuperelevationBA", 195, "%", "F1", 7);
             this.textBoxLength.AcceptsSign = false;
             this.textBoxLengthImperial.AcceptsSign = false;
             this.textBoxRadius.AcceptsSign = false;
@@ -111,6 +115,7 @@ namespace Dalrinex.NorreRio.OSRoad
             this.textBoxRemarks.Location = new Point(111, 221);
             this.textBoxRemarks.Name = "textBoxRemarks";
             this.textBoxRemarks.Size = new Size(234, 20);
+            this.textBoxRemarks.TabIndex = 8;
 
             string[] captions = { "Start Chainage:", "End Chainage:", "Length:", "Radius:", "Desired Speed AB:", "Desired Speed BA:", "Superelevation AB:", "Superelevation BA:", "Remarks:" };
             for (int i = 0; i < captions.Length; i++)
@@ -146,10 +151,10 @@ namespace Dalrinex.NorreRio.OSRoad
         /// Adds a number box at the given top, with its unit label to the right, to the container;
         /// boxes on the form itself stand in the panels' column.
         /// </summary>
-        private static NumericTextBox AddBox(Control parent, string name, int top, string unit, string format)
+        private static NumericTextBox AddBox(Control parent, string name, int top, string unit, string format, int tabIndex)
         {
             int left = parent is Form ? 111 : 3;
-            var box = new NumericTextBox { Format = format, Location = new Point(left, top), MaxLength = 12, Name = name, Size = new Size(90, 20) };
+            var box = new NumericTextBox { Format = format, Location = new Point(left, top), MaxLength = 12, Name = name, Size = new Size(90, 20), TabIndex = tabIndex };
             parent.Controls.Add(box);
             parent.Controls.Add(new Label { AutoSize = true, Location = new Point(left + 93, top + 3), Text = unit });
             return box;
@@ -168,9 +173,9 @@ namespace Dalrinex.NorreRio.OSRoad
             ErrorProvider = new ErrorProvider(this);
 
             panelMetric.Visible = Alignment.MeasurementMode != MeasurementMode.Imperial;
-            panelRadiusMetric.Visible = panelMetric.Visible;
+            panelRadiusMetric.Visible = Alignment.MeasurementMode != MeasurementMode.Imperial;
             panelImperial.Visible = Alignment.MeasurementMode != MeasurementMode.Metric;
-            panelRadiusImperial.Visible = panelImperial.Visible;
+            panelRadiusImperial.Visible = Alignment.MeasurementMode != MeasurementMode.Metric;
             if (Alignment.MeasurementMode == MeasurementMode.Imperial)
             {
                 panelImperial.Left = panelMetric.Left;

@@ -587,9 +587,14 @@ namespace Dalrinex.NorreRio.OSRoadLibrary
             // A List does not tell the grid of changes, so the grid is bound anew; transitions
             // hidden before stay hidden. Columns are not sized while the old ones are removed, as
             // sizing formats cells of columns already gone.
+            // The list's position, which the grid's current row follows, stays on the selected row,
+            // or the nearest one when elements were added to an empty list or removed past it.
             bool showTransitions = this.GridView.ShowTransitions;
             this.GridView.AutoSizeColumnsMode = DataGridViewAutoSizeColumnsMode.None;
             this.GridView.DataSource = null;
+            var manager = (CurrencyManager)this.GridView.BindingContext[this.CurrentElements];
+            manager.Refresh();
+            manager.Position = Math.Min(Math.Max(manager.Position, 0), this.CurrentElements.Count - 1);
             this.GridView.DataSource = this.CurrentElements;
             this.GridView.AutoSizeColumnsMode = DataGridViewAutoSizeColumnsMode.AllCells;
             if (!showTransitions)
