@@ -288,7 +288,12 @@ namespace Dalrinex.NorreRio.OSRoadLibrary
                 {
                     this.printDocument = new PrintDocument();
                     this.printDocument.DefaultPageSettings.Landscape = true;
-                    this.printDocument.BeginPrint += (sender, e) => this.printRowIndex = 0;
+                    this.printDocument.BeginPrint += (sender, e) =>
+                    {
+                        // The printer chosen in the print dialog starts landscape too.
+                        this.printDocument.PrinterSettings.DefaultPageSettings.Landscape = true;
+                        this.printRowIndex = 0;
+                    };
                     this.printDocument.PrintPage += this.PrintDocument_PrintPage;
                 }
                 this.printDocument.DocumentName = this.ShortFileName;
@@ -643,8 +648,11 @@ namespace Dalrinex.NorreRio.OSRoadLibrary
 
         private void PrintDocument_PrintPage(object sender, PrintPageEventArgs e)
         {
+            // Drawing is in points, in which every printer's graphics place text and lines alike;
+            // the margins come in hundredths of an inch.
             Graphics g = e.Graphics;
-            Rectangle bounds = e.MarginBounds;
+            g.PageUnit = GraphicsUnit.Point;
+            var bounds = new RectangleF(e.MarginBounds.X * 0.72f, e.MarginBounds.Y * 0.72f, e.MarginBounds.Width * 0.72f, e.MarginBounds.Height * 0.72f);
             using (var font = new Font("Arial", 6))
             using (var headerFont = new Font("Arial", 10, FontStyle.Bold))
             {
@@ -654,7 +662,8 @@ namespace Dalrinex.NorreRio.OSRoadLibrary
                 g.DrawString(header, headerFont, Brushes.Black, bounds.Left, y);
                 y += headerFont.GetHeight(g) * 1.5f;
 
-                // Columns share the page width in proportion to their grid widths.
+                // Columns share the page width in proportion to their grid widths. Text is drawn at
+                // points, as text laid out in rectangles is lost on some printers.
                 List<DataGridViewColumn> gridColumns = this.GetVisibleColumns();
                 float totalWidth = gridColumns.Sum(c => c.Width);
                 var columns = new List<PrintingColumn>();
@@ -667,13 +676,14 @@ namespace Dalrinex.NorreRio.OSRoadLibrary
                 }
 
                 float lineHeight = font.GetHeight(g);
-                float headerHeight = lineHeight * 4;
+                float headerHeight = lineHeight * 4.5f;
                 foreach (PrintingColumn column in columns)
                 {
-                    g.DrawString(column.GridColumn.HeaderText, font, Brushes.Black, new RectangleF(column.Left, y, column.Width, headerHeight));
+                    g.DrawString(column.GridColumn.HeaderText, font, Brushes.Black, column.Left, y);
                 }
                 y += headerHeight;
                 g.DrawLine(Pens.Black, bounds.Left, y, bounds.Right, y);
+                y += lineHeight / 2;
 
                 List<DataGridViewRow> rows = this.GridView.Rows.Cast<DataGridViewRow>().Where(r => r.Visible).ToList();
                 while (this.printRowIndex < rows.Count && y + lineHeight <= bounds.Bottom)
@@ -683,7 +693,7 @@ namespace Dalrinex.NorreRio.OSRoadLibrary
                     foreach (PrintingColumn column in columns)
                     {
                         string text = Convert.ToString(row.Cells[column.GridColumn.Index].FormattedValue);
-                        g.DrawString(text, font, brush, new RectangleF(column.Left, y, column.Width, lineHeight));
+                        g.DrawString(text, font, brush, column.Left, y);
                     }
                     y += lineHeight;
                     this.printRowIndex++;
