@@ -506,7 +506,7 @@ namespace Dalrinex.NorreRio.OSRoadLibrary
                 current.Name = currentName;
                 int lastRow = this.WriteRows(current, 1, direction == "AB" ? this.elementsAB : this.elementsBA);
                 dynamic stored = workbook.Worksheets[direction];
-                int columns = this.GridView.Columns.GetColumnCount(DataGridViewElementStates.Visible);
+                int columns = this.GetVisibleColumns().Count;
                 for (int r = 1; r <= lastRow; r++)
                 {
                     for (int c = 1; c <= columns; c++)
