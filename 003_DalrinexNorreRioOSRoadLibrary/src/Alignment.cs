@@ -50,7 +50,7 @@ namespace Dalrinex.NorreRio.OSRoadLibrary
             // placed on a tab page.
             this.GridView = new AlignmentGridView(this);
             this.GridView.BindingContext = new BindingContext();
-            this.GridView.Handle.ToInt64();
+            this.GridView.CreateControl();
             this.GridView.DataSource = this.CurrentElements;
         }
 
