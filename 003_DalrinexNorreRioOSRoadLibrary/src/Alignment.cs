@@ -591,9 +591,9 @@ namespace Dalrinex.NorreRio.OSRoadLibrary
 
             // A List does not tell the grid of changes, so the grid is bound anew; transitions
             // hidden before stay hidden. Columns are not sized while the old ones are removed, as
-            // sizing formats cells of columns already gone.
-            // The list's position, which the grid's current row follows, stays on the selected row,
-            // or the nearest one when elements were added to an empty list or removed past it.
+            // sizing formats cells of columns already gone. The list's position, which the grid's
+            // current row follows, stays on the selected row, or the nearest one when elements were
+            // added to an empty list or removed past it.
             bool showTransitions = this.GridView.ShowTransitions;
             this.GridView.AutoSizeColumnsMode = DataGridViewAutoSizeColumnsMode.None;
             this.GridView.DataSource = null;
@@ -625,6 +625,7 @@ namespace Dalrinex.NorreRio.OSRoadLibrary
         private int WriteRows(dynamic sheet, int row, ElementCollection elements)
         {
             List<DataGridViewColumn> columns = this.GetVisibleColumns();
+            var properties = columns.Select(c => typeof(Element).GetProperty(c.DataPropertyName)).ToList();
             for (int c = 0; c < columns.Count; c++)
             {
                 sheet.Cells[row, c + 1].Value = columns[c].HeaderText.Replace("\n", " ").Trim();
@@ -634,7 +635,7 @@ namespace Dalrinex.NorreRio.OSRoadLibrary
                 row++;
                 for (int c = 0; c < columns.Count; c++)
                 {
-                    object value = typeof(Element).GetProperty(columns[c].DataPropertyName).GetValue(e, null);
+                    object value = properties[c].GetValue(e, null);
                     sheet.Cells[row, c + 1].Value = value is double ? Math.Round((double)value, 3) : (object)Convert.ToString(value);
                 }
             }
