@@ -297,6 +297,8 @@ namespace Dalrinex.NorreRio.OSRoadLibrary
                     this.printDocument.PrintPage += this.PrintDocument_PrintPage;
                 }
                 this.printDocument.DocumentName = this.ShortFileName;
+                // A print preview may have left its own controller on the document.
+                this.printDocument.PrintController = new StandardPrintController();
                 return this.printDocument;
             }
         }

@@ -3,6 +3,7 @@ using System.Drawing;
 using System.Drawing.Printing;
 using System.Linq;
 using System.Reflection;
+using System.Windows.Forms;
 using Dalrinex.NorreRio.OSRoadLibrary;
 using Xunit;
 
@@ -52,6 +53,18 @@ namespace Dalrinex.NorreRio.OSRoad.Tests
             Assert.Equal(pages.Count, again.Count);
             Assert.True(InkedRows(pages[0], 400, 800) > 100);
             Assert.True(InkedRows(pages.Last(), 100, 800) < InkedRows(pages[0], 100, 800));
+        }
+
+        [Fact]
+        public void PrintAfterAPreviewGoesToThePrinter()
+        {
+            Alignment alignment = Ui.Build(Ui.Straight(300), Ui.Curve(100, 400));
+            // Mono's preview dialog leaves its own controller on the document it previewed (a
+            // preview shown here would stop at "No printers are installed").
+            alignment.PrintDocument.PrintController = new PrintControllerWithStatusDialog(new PreviewPrintController());
+
+            // Print and the next preview read the document from the alignment.
+            Assert.IsType<StandardPrintController>(alignment.PrintDocument.PrintController);
         }
 
         [Fact]
