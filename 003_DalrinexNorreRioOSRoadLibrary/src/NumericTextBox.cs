@@ -107,6 +107,20 @@ namespace Dalrinex.NorreRio.OSRoadLibrary {
             }
         }
 
+        protected override void OnValidated(EventArgs e) {
+            // This box has written its value: the other controls bound to the same object read
+            // theirs again, so a twin box in the other unit shows the converted value. That comes
+            // before the Validated handlers, which may then set a box's text themselves.
+            foreach (Binding binding in DataBindings) {
+                foreach (Binding other in binding.BindingManagerBase.Bindings) {
+                    if (other != binding) {
+                        other.ReadValue();
+                    }
+                }
+            }
+            base.OnValidated(e);
+        }
+
         protected override void OnKeyPress(KeyPressEventArgs e) {
             int index = Text.IndexOf('.');
             // Accepts digits, backspace (char 8), '-' only in an empty box and '.' only when none

@@ -93,6 +93,48 @@ namespace Dalrinex.NorreRio.OSRoad.Tests
         }
 
         [Fact]
+        public void BothUnitsKeepTheValueTypedInEitherBox()
+        {
+            Alignment alignment = Ui.Build(Ui.Straight(500), Ui.Curve(200, 150), Ui.Straight(500));
+            alignment.MeasurementMode = MeasurementMode.Both;
+            Form dialog = null;
+            // Types into a box, then Tab moves on to the next one.
+            Func<string, string, NumericTextBox> type = (name, entry) =>
+            {
+                var box = (NumericTextBox)dialog.Controls.Find(name, true)[0];
+                dialog.ActiveControl = box;
+                box.Text = entry;
+                typeof(NumericTextBox).GetProperty("IsUserModified").SetValue(box, true);
+                dialog.SelectNextControl(box, true, true, true, true);
+                return box;
+            };
+            Func<string, string> text = name => dialog.Controls.Find(name, true)[0].Text;
+            Action ok = () => dialog.GetType().GetMethod("buttonOK_Click", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(dialog, new object[] { null, EventArgs.Empty });
+
+            dialog = new FormNewCurveElement(alignment, ElementType.CurveLeft, AddElementMode.Append);
+            dialog.Show();
+            type("textBoxLength", "100");
+            type("textBoxRadius", "500");
+            Assert.Equal("1640.42", text("textBoxRadiusImperial"));
+            type("textBoxSuperelevationAB", "6");
+            Assert.Equal("6", text("textBoxSuperelevationBA"));
+            ok();
+            Assert.Equal(500, alignment.CurrentElements[3].Radius, 3);
+            Assert.Equal(6, alignment.ParallelElements[0].Superelevation);
+
+            alignment.CurrentDirection = Direction.BA;
+            Element curve = alignment.CurrentElements[2];
+            dialog = new FormEditElement(alignment, false) { Element = curve };
+            dialog.Show();
+            type("textBoxRadiusImperial", "984.252");
+            Assert.Equal("300", text("textBoxRadius"));
+            type("textBoxLength", "300");
+            ok();
+            Assert.Equal(300, curve.Radius, 3);
+            Assert.Equal(300, curve.Length, 3);
+        }
+
+        [Fact]
         public void EditWithin12dLeavesTheGeometryAlone()
         {
             Alignment alignment = Ui.Build(Ui.Straight(500), Ui.Curve(200, 150));
