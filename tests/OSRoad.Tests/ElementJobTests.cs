@@ -99,17 +99,12 @@ namespace Dalrinex.NorreRio.OSRoad.Tests
             alignment.MeasurementMode = MeasurementMode.Both;
             Form dialog = null;
             // Types into a box, then Tab moves on to the next one.
-            Func<string, string, NumericTextBox> type = (name, entry) =>
+            Action<string, string> type = (name, entry) =>
             {
-                var box = (NumericTextBox)dialog.Controls.Find(name, true)[0];
-                dialog.ActiveControl = box;
-                box.Text = entry;
-                typeof(NumericTextBox).GetProperty("IsUserModified").SetValue(box, true);
-                dialog.SelectNextControl(box, true, true, true, true);
-                return box;
+                dialog.ActiveControl = dialog.Controls.Find(name, true)[0];
+                dialog.SelectNextControl(Ui.Type(dialog, name, entry), true, true, true, true);
             };
             Func<string, string> text = name => dialog.Controls.Find(name, true)[0].Text;
-            Action ok = () => dialog.GetType().GetMethod("buttonOK_Click", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(dialog, new object[] { null, EventArgs.Empty });
 
             dialog = new FormNewCurveElement(alignment, ElementType.CurveLeft, AddElementMode.Append);
             dialog.Show();
@@ -118,7 +113,7 @@ namespace Dalrinex.NorreRio.OSRoad.Tests
             Assert.Equal("1640.42", text("textBoxRadiusImperial"));
             type("textBoxSuperelevationAB", "6");
             Assert.Equal("6", text("textBoxSuperelevationBA"));
-            ok();
+            Ui.Enter(dialog);
             Assert.Equal(500, alignment.CurrentElements[3].Radius, 3);
             Assert.Equal(6, alignment.ParallelElements[0].Superelevation);
 
@@ -129,7 +124,7 @@ namespace Dalrinex.NorreRio.OSRoad.Tests
             type("textBoxRadiusImperial", "984.252");
             Assert.Equal("300", text("textBoxRadius"));
             type("textBoxLength", "300");
-            ok();
+            Ui.Enter(dialog);
             Assert.Equal(300, curve.Radius, 3);
             Assert.Equal(300, curve.Length, 3);
         }

@@ -30,6 +30,17 @@ namespace Dalrinex.NorreRio.OSRoad.Tests
         }
 
         /// <summary>
+        /// Types the text into the dialog's box of that name, as keys would.
+        /// </summary>
+        internal static NumericTextBox Type(Form dialog, string name, string text)
+        {
+            var box = (NumericTextBox)dialog.Controls.Find(name, true)[0];
+            box.Text = text;
+            typeof(NumericTextBox).GetProperty("IsUserModified").SetValue(box, true);
+            return box;
+        }
+
+        /// <summary>
         /// Types each "box=value" entry into the dialog's box of that name, then presses OK.
         /// </summary>
         internal static Form Enter(Form dialog, params string[] entries)
@@ -38,9 +49,7 @@ namespace Dalrinex.NorreRio.OSRoad.Tests
             foreach (string entry in entries)
             {
                 string[] parts = entry.Split('=');
-                var box = (NumericTextBox)dialog.Controls.Find(parts[0], true)[0];
-                box.Text = parts[1];
-                typeof(NumericTextBox).GetProperty("IsUserModified").SetValue(box, true);
+                NumericTextBox box = Type(dialog, parts[0], parts[1]);
                 foreach (Binding binding in box.DataBindings)
                 {
                     binding.WriteValue();
