@@ -28,12 +28,14 @@ namespace Dalrinex.NorreRio.Hash {
 
                     if (File.Exists(file)) {
                         try {
-                            // FileMode.Open fails on a file that another process holds open
-                            // without sharing, which arrives here as an IOException and is logged
-                            // rather than thrown.
-                            System.IO.FileStream fs = System.IO.File.Open(file, System.IO.FileMode.Open);
-                            string hash = GetMd5Hash(fs);
-                            fs.Close();
+                            // The file is only read, so a read-only file or one that another
+                            // process holds open for reading is hashed too. A file held open
+                            // without read sharing arrives here as an IOException and is logged
+                            // rather than thrown; the stream is closed either way.
+                            string hash;
+                            using (System.IO.FileStream fs = System.IO.File.Open(file, System.IO.FileMode.Open, System.IO.FileAccess.Read, System.IO.FileShare.Read)) {
+                                hash = GetMd5Hash(fs);
+                            }
                             log.WriteLine(hash);
                             // Zero is set only after the hash line is written; every error path
                             // leaves -1 for the calling script.

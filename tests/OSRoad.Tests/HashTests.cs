@@ -1,5 +1,7 @@
+using System;
 using System.Diagnostics;
 using System.IO;
+using System.Reflection;
 using Xunit;
 
 namespace Dalrinex.NorreRio.OSRoad.Tests
@@ -26,6 +28,30 @@ namespace Dalrinex.NorreRio.OSRoad.Tests
             File.WriteAllText(file, "abc");
 
             Assert.Equal(0, RunHash(temp, file));
+            Assert.Equal("900150983cd24fb0d6963f7d28e17f72", File.ReadAllText(Path.Combine(temp, "HashResult.txt")).Trim());
+        }
+
+        [Fact]
+        public void HashesAFileThatIsOpenForReadingElsewhere()
+        {
+            string temp = Directory.CreateDirectory(Path.Combine(Path.GetTempPath(), Path.GetRandomFileName())).FullName;
+            string file = Path.Combine(temp, "input.txt");
+            File.WriteAllText(file, "abc");
+            string oldTemp = Environment.GetEnvironmentVariable("TEMP");
+            Environment.SetEnvironmentVariable("TEMP", temp);
+            // Mono checks file sharing within one process, so Hash runs here beside the reader.
+            try
+            {
+                using (new FileStream(file, FileMode.Open, FileAccess.Read, FileShare.Read))
+                {
+                    MethodInfo main = Type.GetType("Dalrinex.NorreRio.Hash.Program, Hash").GetMethod("Main", BindingFlags.Static | BindingFlags.NonPublic);
+                    Assert.Equal(0, main.Invoke(null, new object[] { new[] { file } }));
+                }
+            }
+            finally
+            {
+                Environment.SetEnvironmentVariable("TEMP", oldTemp);
+            }
             Assert.Equal("900150983cd24fb0d6963f7d28e17f72", File.ReadAllText(Path.Combine(temp, "HashResult.txt")).Trim());
         }
 
