@@ -420,9 +420,10 @@ namespace Dalrinex.NorreRio.OSRoad
         /// <returns>A unique name.</returns>
         private string GetNextAvailableFileName(string name)
         {
-            // Counts the tabs whose name contains the given text and appends that count plus one.
-            // For example, with "(New).osr" and "(New) 2.osr" open, the count is 2 and the result
-            // is "(New) 3.osr"; with none open, it is "(New).osr".
+            // Counts the tabs whose name contains the given text and appends that count plus one,
+            // or the next number after it that no open tab has. For example, with "(New).osr" and
+            // "(New) 2.osr" open, the count is 2 and the result is "(New) 3.osr"; with "(New).osr"
+            // and "(New) 3.osr" open, it is "(New) 4.osr"; with none open, it is "(New).osr".
             int matches = 0;
             for (int i = 0; i < tabControl.TabCount; i++)
             {
@@ -433,6 +434,10 @@ namespace Dalrinex.NorreRio.OSRoad
             }
             if (matches > 0)
             {
+                while (tabControl.TabPages.ContainsKey(string.Format("{0} {1}.osr", name, matches + 1)))
+                {
+                    matches++;
+                }
                 return string.Format("{0} {1}.osr", name, matches + 1);
             }
             return string.Format("{0}.osr", name);
@@ -451,6 +456,7 @@ namespace Dalrinex.NorreRio.OSRoad
                 FormEditElement dlgNewElement = new FormEditElement(CurrentAlignment, In12D);
                 dlgNewElement.Element = CurrentAlignment.CurrentElement;
                 dlgNewElement.ShowDialog();
+                dlgNewElement.Dispose();
             }
         }
 
@@ -490,8 +496,8 @@ namespace Dalrinex.NorreRio.OSRoad
         private bool AskSaveFileIfModified()
         {
             // Requires a selected tab, because the cast and the IsModified read are not
-            // null-checked. When the file is unchanged, or the user answers Yes or No, the
-            // selected tab is removed; only Cancel leaves it open.
+            // null-checked. When the file is unchanged, or the user answers Yes and it is saved,
+            // or No, the selected tab is removed; Cancel, or a cancelled Save As, leaves it open.
             AlignmentTabPage tabPage = (AlignmentTabPage)tabControl.SelectedTab;
             if (tabPage.Alignment.IsModified)
             {
@@ -504,9 +510,13 @@ namespace Dalrinex.NorreRio.OSRoad
                     // Test for new file - invoke saveas() to get filename if it's a new file
                     if (tabPage.Alignment.FileSpec.StartsWith("(New)"))
                     {
-                        // For an unsaved "(New)" file, Save As chooses the path; the tab is
-                        // removed afterwards whether or not a file was written.
+                        // For an unsaved "(New)" file, Save As chooses the path; cancelling it
+                        // counts as Cancel, so the tab and its edits stay.
                         CommandFileSaveAs_Click(null, null);
+                        if (tabPage.Alignment.IsModified)
+                        {
+                            return true;
+                        }
                     }
                     else
                     {
@@ -520,7 +530,7 @@ namespace Dalrinex.NorreRio.OSRoad
                 }
             }
 
-            // Close the tab regardless of whether the file was saved or not
+            // Close the tab once the file was saved, or the user chose not to save it
             tabControl.TabPages.Remove(tabControl.SelectedTab);
             // Only enable states are refreshed here; removing the page changes the selection, and
             // that raises TabControl_SelectedIndexChanged, which resyncs the panel.
@@ -647,6 +657,7 @@ namespace Dalrinex.NorreRio.OSRoad
                 // Nothing is created when the New dialog is cancelled.
                 OpenNewTab(dlgNewAlignment.AlignmentName, dlgNewAlignment.Chainage, dlgNewAlignment.ApproachSpeedAB, dlgNewAlignment.ApproachSpeedBA);
             }
+            dlgNewAlignment.Dispose();
         }
 
 
@@ -692,6 +703,7 @@ namespace Dalrinex.NorreRio.OSRoad
                 printPreviewDlg.Height = 600;
                 printPreviewDlg.Width = 800;
                 printPreviewDlg.ShowDialog();
+                printPreviewDlg.Dispose();
             }
         }
 
@@ -805,6 +817,7 @@ namespace Dalrinex.NorreRio.OSRoad
 
                 FormNewCurveElement dlgNewElement = new FormNewCurveElement(CurrentAlignment, ElementType.CurveLeft, AddElementMode.Append);
                 dlgNewElement.ShowDialog();
+                dlgNewElement.Dispose();
                 SetControlEnableStates();
             }
         }
@@ -820,6 +833,7 @@ namespace Dalrinex.NorreRio.OSRoad
 
                 FormNewCurveElement dlgNewElement = new FormNewCurveElement(CurrentAlignment, ElementType.CurveRight, AddElementMode.Append);
                 dlgNewElement.ShowDialog();
+                dlgNewElement.Dispose();
                 SetControlEnableStates();
             }
         }
@@ -835,6 +849,7 @@ namespace Dalrinex.NorreRio.OSRoad
 
                 FormNewStraightElement dlgNewElement = new FormNewStraightElement(CurrentAlignment, AddElementMode.Append);
                 dlgNewElement.ShowDialog();
+                dlgNewElement.Dispose();
                 SetControlEnableStates();
             }
         }
@@ -850,6 +865,7 @@ namespace Dalrinex.NorreRio.OSRoad
 
                 FormNewTransitionElement dlgNewElement = new FormNewTransitionElement(CurrentAlignment, AddElementMode.Append);
                 dlgNewElement.ShowDialog();
+                dlgNewElement.Dispose();
                 SetControlEnableStates();
             }
         }
@@ -869,6 +885,7 @@ namespace Dalrinex.NorreRio.OSRoad
 
                 FormNewCurveElement dlgNewElement = new FormNewCurveElement(CurrentAlignment, ElementType.CurveLeft, AddElementMode.Insert);
                 dlgNewElement.ShowDialog();
+                dlgNewElement.Dispose();
                 SetControlEnableStates();
             }
         }
@@ -884,6 +901,7 @@ namespace Dalrinex.NorreRio.OSRoad
 
                 FormNewCurveElement dlgNewElement = new FormNewCurveElement(CurrentAlignment, ElementType.CurveRight, AddElementMode.Insert);
                 dlgNewElement.ShowDialog();
+                dlgNewElement.Dispose();
                 SetControlEnableStates();
             }
         }
@@ -899,6 +917,7 @@ namespace Dalrinex.NorreRio.OSRoad
 
                 FormNewStraightElement dlgNewElement = new FormNewStraightElement(CurrentAlignment, AddElementMode.Insert);
                 dlgNewElement.ShowDialog();
+                dlgNewElement.Dispose();
                 SetControlEnableStates();
             }
         }
@@ -914,6 +933,7 @@ namespace Dalrinex.NorreRio.OSRoad
 
                 FormNewTransitionElement dlgNewElement = new FormNewTransitionElement(CurrentAlignment, AddElementMode.Insert);
                 dlgNewElement.ShowDialog();
+                dlgNewElement.Dispose();
                 SetControlEnableStates();
             }
         }
@@ -1058,6 +1078,7 @@ namespace Dalrinex.NorreRio.OSRoad
         {
             Form dlg = new FormCurveSpeedCalculator();
             dlg.ShowDialog();
+            dlg.Dispose();
         }
 
 
@@ -1065,6 +1086,7 @@ namespace Dalrinex.NorreRio.OSRoad
         {
             Form dlg = new FormStraightSpeedCalculator();
             dlg.ShowDialog();
+            dlg.Dispose();
         }
 
 
@@ -1072,6 +1094,7 @@ namespace Dalrinex.NorreRio.OSRoad
         {
             Form dlg = new FormLcsCalculator();
             dlg.ShowDialog();
+            dlg.Dispose();
         }
 
 
@@ -1117,6 +1140,7 @@ namespace Dalrinex.NorreRio.OSRoad
 
             Form dlg = new FormAbout();
             dlg.ShowDialog();
+            dlg.Dispose();
         }
 
 
@@ -1282,15 +1306,13 @@ namespace Dalrinex.NorreRio.OSRoad
             {
                 if (CurrentAlignment.CurrentDirectionApproachSpeed != textBoxApproachSpeed.Value)
                 {
-                    // For example, entering 130 changes the box to 120 and returns before storing
-                    // anything, so the alignment keeps its previous speed until the box is
-                    // validated again with 120.
+                    // For example, entering 130 changes the box to 120, and 120 is stored, so the
+                    // box and the alignment agree.
                     if (textBoxApproachSpeed.Value > 120)
                     {
-                        // If the new speed value is higher than 120 km/h, we abandon this change
-                        // and set the text box to the maximum (120).
+                        // If the new speed value is higher than 120 km/h, we set the text box to
+                        // the maximum (120) and store that.
                         textBoxApproachSpeed.Value = 120;
-                        return;
                     }
                     CurrentAlignment.CurrentDirectionApproachSpeed = textBoxApproachSpeed.Value;
                     CurrentAlignment.IsModified = true;

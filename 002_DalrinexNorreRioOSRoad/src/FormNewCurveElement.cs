@@ -241,10 +241,12 @@ namespace Dalrinex.NorreRio.OSRoad
         {
             if (Alignment.CurrentDirection == Direction.AB)
             {
-                // An empty list falls into this branch even in Insert mode, so the row-indexed
-                // lookups below are never reached with no elements.
+                // An empty list, or a grid with no current row, falls into this branch even in
+                // Insert mode, as CommitEdits then appends, so the row-indexed lookups below are
+                // never reached without a row.
                 if (AddElementMode == AddElementMode.Append
-                    || Alignment.CurrentElements.Count == 0)
+                    || Alignment.CurrentElements.Count == 0
+                    || Alignment.GridView.CurrentRow == null)
                 {
                     DesiredSpeedAB = Alignment.CurrentElements.GetDefaultDesiredSpeed();
                     DesiredSpeedBA = Alignment.ParallelElements.GetDefaultDesiredSpeed();
@@ -264,7 +266,7 @@ namespace Dalrinex.NorreRio.OSRoad
 
                 if (Alignment.CurrentElements.Count > 0)
                 {
-                    if (AddElementMode == AddElementMode.Append)
+                    if (AddElementMode == AddElementMode.Append || Alignment.GridView.CurrentRow == null)
                     {
                         // Appending continues from the last element's end chainage; inserting
                         // continues from the selected row's end chainage, because the new curve is
@@ -288,7 +290,8 @@ namespace Dalrinex.NorreRio.OSRoad
             {
 
                 if (AddElementMode == AddElementMode.Append
-                    || Alignment.CurrentElements.Count == 0)
+                    || Alignment.CurrentElements.Count == 0
+                    || Alignment.GridView.CurrentRow == null)
                 {
                     // The roles are swapped here: the current list supplies the BA speed and the
                     // parallel list supplies the AB speed.
@@ -307,7 +310,7 @@ namespace Dalrinex.NorreRio.OSRoad
 
                 if (Alignment.CurrentElements.Count > 0)
                 {
-                    if (AddElementMode == AddElementMode.Append)
+                    if (AddElementMode == AddElementMode.Append || Alignment.GridView.CurrentRow == null)
                     {
                         // In this direction the new curve's end is pinned instead: Add uses the
                         // first element's start chainage and Insert uses the selected row's start

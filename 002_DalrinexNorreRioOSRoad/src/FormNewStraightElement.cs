@@ -471,9 +471,10 @@ namespace Dalrinex.NorreRio.OSRoad
         {
             if (Alignment.CurrentDirection == Direction.AB)
             {
-                // An empty grid has no current row, so the indexed lookup in the else branch
-                // cannot be used and the unindexed defaults are taken.
-                if (AddElementMode == AddElementMode.Append || Alignment.GridView.RowCount == 0)
+                // Without a current row (an empty grid has none) the indexed lookup in the else
+                // branch cannot be used and the unindexed defaults are taken, as CommitEdits then
+                // appends.
+                if (AddElementMode == AddElementMode.Append || Alignment.GridView.CurrentRow == null)
                 {
                     this.DesiredSpeedAB = Alignment.CurrentElements.GetDefaultDesiredSpeed();
                     this.DesiredSpeedBA = Alignment.ParallelElements.GetDefaultDesiredSpeed();
@@ -488,7 +489,7 @@ namespace Dalrinex.NorreRio.OSRoad
 
                 if (Alignment.CurrentElements.Count > 0)
                 {
-                    if (AddElementMode == AddElementMode.Append)
+                    if (AddElementMode == AddElementMode.Append || Alignment.GridView.CurrentRow == null)
                     {
                         WorkElement.StartChainage = Alignment.CurrentElements.LastElement.EndChainage;
                     }
@@ -504,7 +505,7 @@ namespace Dalrinex.NorreRio.OSRoad
             }
             else
             {
-                if (AddElementMode == AddElementMode.Append)
+                if (AddElementMode == AddElementMode.Append || Alignment.GridView.CurrentRow == null)
                 {
                     this.DesiredSpeedBA = Alignment.CurrentElements.GetDefaultDesiredSpeed();
                     this.DesiredSpeedAB = Alignment.ParallelElements.GetDefaultDesiredSpeed();
@@ -517,7 +518,7 @@ namespace Dalrinex.NorreRio.OSRoad
 
                 if (Alignment.CurrentElements.Count > 0)
                 {
-                    if (AddElementMode == AddElementMode.Append)
+                    if (AddElementMode == AddElementMode.Append || Alignment.GridView.CurrentRow == null)
                     {
                         WorkElement.EndChainage = Alignment.CurrentElements.FirstElement.StartChainage;
                     }

@@ -117,14 +117,14 @@ namespace Dalrinex.NorreRio.OSRoad
             {
                 if (this.Alignment.CurrentElements.Count > 0)
                 {
-                    if (this.AddElementMode == AddElementMode.Append)
+                    if (this.AddElementMode == AddElementMode.Append || this.Alignment.GridView.CurrentRow == null)
                     {
                         this.WorkElement.StartChainage = this.Alignment.CurrentElements.LastElement.EndChainage;
                     }
                     else
                     {
                         // In Insert mode the selected grid row index is used directly as the index
-                        // into CurrentElements.
+                        // into CurrentElements; without a current row the new element is appended.
                         this.WorkElement.StartChainage = this.Alignment.CurrentElements[this.Alignment.GridView.CurrentRow.Index].EndChainage;
                     }
                 }
@@ -137,7 +137,7 @@ namespace Dalrinex.NorreRio.OSRoad
             {
                 if (this.Alignment.CurrentElements.Count > 0)
                 {
-                    if (this.AddElementMode == AddElementMode.Append)
+                    if (this.AddElementMode == AddElementMode.Append || this.Alignment.GridView.CurrentRow == null)
                     {
                         this.WorkElement.EndChainage = this.Alignment.CurrentElements.FirstElement.StartChainage;
                     }

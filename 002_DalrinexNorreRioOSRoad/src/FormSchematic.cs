@@ -258,8 +258,8 @@ namespace Dalrinex.NorreRio.OSRoad
 		private void pictureBox1_MouseDoubleClick(object sender, System.Windows.Forms.MouseEventArgs e)
 		{
 			// Hit testing uses picture box pixel coordinates, and a hit makes that element the
-			// alignment's drawing centre before the repaint.
-			Element element = this.Alignment.GetHitElement(e.X, e.Y);
+			// alignment's drawing centre before the repaint; with no alignment nothing is hit.
+			Element element = this.Alignment == null ? null : this.Alignment.GetHitElement(e.X, e.Y);
 
 			if(element != null)
 			{
@@ -271,8 +271,8 @@ namespace Dalrinex.NorreRio.OSRoad
 		private void pictureBox1_MouseMove(object sender, System.Windows.Forms.MouseEventArgs e)
 		{
 			// Shows a hand cursor over any element the alignment reports at the pointer, as a sign
-			// that it can be double-clicked.
-			Element element = this.Alignment.GetHitElement(e.X, e.Y);
+			// that it can be double-clicked; with no alignment the cursor stays the default.
+			Element element = this.Alignment == null ? null : this.Alignment.GetHitElement(e.X, e.Y);
 
 			if(element != null)
 			{

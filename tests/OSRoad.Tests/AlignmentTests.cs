@@ -1,6 +1,7 @@
 using System;
 using System.Drawing;
 using System.Linq;
+using System.Reflection;
 using System.Windows.Forms;
 using Dalrinex.NorreRio.OSRoadLibrary;
 using Xunit;
@@ -145,6 +146,20 @@ namespace Dalrinex.NorreRio.OSRoad.Tests
             Assert.DoesNotContain(alignment.ParallelElements, e => e.IsCurve);
             Assert.Equal(4, alignment.ParallelElements.Count);
             Assert.True(alignment.IsModified);
+        }
+
+        [Fact]
+        public void SchematicWithoutAnAlignmentTakesPointerEvents()
+        {
+            var schematic = new FormSchematic();
+            schematic.Show();
+            var args = new MouseEventArgs(MouseButtons.Left, 2, 10, 10, 0);
+            foreach (string handler in new[] { "pictureBox1_MouseMove", "pictureBox1_MouseDoubleClick" })
+            {
+                typeof(FormSchematic).GetMethod(handler, BindingFlags.Instance | BindingFlags.NonPublic).Invoke(schematic, new object[] { null, args });
+            }
+            Assert.Equal(Cursors.Default, schematic.Controls.Find("pictureBox1", true)[0].Cursor);
+            schematic.Close();
         }
 
         [Fact]

@@ -54,6 +54,22 @@ namespace Dalrinex.NorreRio.OSRoad.Tests
         }
 
         [Fact]
+        public void InsertWithoutACurrentRowAppends()
+        {
+            Alignment alignment = Ui.NewAlignment();
+            alignment.CurrentDirection = Direction.BA;
+            Ui.Straight(alignment, 500, AddElementMode.Insert);
+            alignment.GridView.CurrentCell = null;
+            Ui.Transition(alignment, 60, AddElementMode.Insert);
+            alignment.CurrentDirection = Direction.AB;
+            alignment.GridView.CurrentCell = null;
+            Ui.Curve(alignment, ElementType.CurveLeft, 200, 300, 6, AddElementMode.Insert);
+
+            Assert.Equal("S,T,C", Types(alignment.CurrentElements));
+            AssertTwinsMatch(alignment);
+        }
+
+        [Fact]
         public void DialogWithoutLengthOrEndChainageStaysOpen()
         {
             Alignment alignment = Ui.NewAlignment();

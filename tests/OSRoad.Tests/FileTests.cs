@@ -1,5 +1,7 @@
 using System.IO;
 using System.Linq;
+using System.Reflection;
+using System.Windows.Forms;
 using Dalrinex.NorreRio.OSRoadLibrary;
 using Xunit;
 
@@ -39,6 +41,32 @@ namespace Dalrinex.NorreRio.OSRoad.Tests
                 reopened.CurrentDirection = direction;
                 Assert.Equal(alignment.CurrentElements.Select(e => e.ToString() + e.Remarks + e.DesignChecks), reopened.CurrentElements.Select(e => e.ToString() + e.Remarks + e.DesignChecks));
             }
+        }
+
+        [Fact]
+        public void CancelledSaveAsOnCloseKeepsTheNewAlignment()
+        {
+            var main = new FormMain();
+            main.Show();
+            typeof(FormMain).GetMethod("OpenNewTab", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(main, new object[] { "Road", 0d, 100d, 100d });
+            var tabs = (TabControl)main.Controls.Find("tabControl", true)[0];
+            // Answers Yes to "Save file?", then cancels the Save As dialog.
+            var timer = new Timer { Interval = 200 };
+            timer.Tick += (sender, e) =>
+            {
+                Form dialog = Application.OpenForms.Cast<Form>().LastOrDefault(f => f.Text == "OSRoad" || f.Text == "Save As");
+                if (dialog != null)
+                {
+                    dialog.DialogResult = dialog.Text == "OSRoad" ? DialogResult.Yes : DialogResult.Cancel;
+                }
+            };
+            timer.Start();
+            typeof(FormMain).GetMethod("CommandFileClose_Click", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(main, new object[] { null, System.EventArgs.Empty });
+            timer.Stop();
+
+            Assert.Equal(1, tabs.TabCount);
+            ((AlignmentTabPage)tabs.TabPages[0]).Alignment.IsModified = false;
+            main.Close();
         }
 
         [Fact]
