@@ -21,7 +21,7 @@ namespace Dalrinex.NorreRio.OSRoadLibrary {
 
         /// <summary>
         /// Set only through the MeasurementMode property, so every change also refreshes the metric
-        /// and imperial column visibility.
+        /// and imperial column visibility once binding has generated the columns.
         /// </summary>
         private MeasurementMode measurementMode;
         /// <summary>
@@ -96,7 +96,10 @@ namespace Dalrinex.NorreRio.OSRoadLibrary {
             }
             set {
                 measurementMode = value;
-                SetMeasurementColumnVisibility();
+                // Before binding there are no columns; OnDataBindingComplete applies the mode then.
+                if (ColumnCount > 0) {
+                    SetMeasurementColumnVisibility();
+                }
             }
         }
 

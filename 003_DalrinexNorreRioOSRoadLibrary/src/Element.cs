@@ -1194,11 +1194,10 @@ namespace Dalrinex.NorreRio.OSRoadLibrary
             }
 
             // SOS and LCS speeds are in intervals of 10, populate these values via the roundup method
-            for (int i = 0; i < Table.Sos.GetLength(0); i++)
+            for (int i = 0; i < Table.Sos.GetLength(0) - 1; i++)
             {
-                // Reads row i + 1, so the loop relies on a match before the last row; a radius at
-                // or beyond the final table radius will index past the table's end instead of
-                // reaching the InvalidDataException below.
+                // Reads row i + 1, so the loop stops one row short of the end; a radius at or
+                // beyond the final table radius reaches the InvalidDataException below.
                 if (this.Radius >= Table.Sos[i, 2] && this.Radius < Table.Sos[i + 1, 2])
                 {
                     // The radius matches a SOS radius exactly, use the matching SOS,
@@ -1441,6 +1440,8 @@ namespace Dalrinex.NorreRio.OSRoadLibrary
             redCurvePen.Dispose();
             blueStraightPen.Dispose();
             magentaTransitionPen.Dispose();
+            elementIDFormat.Dispose();
+            labelFont.Dispose();
         }
 
         #region design checks (spatial comparators)

@@ -116,8 +116,9 @@ namespace Dalrinex.NorreRio.OSRoadLibrary
                             if (temp.ContainsKey(ruleString))
                             {
                                 // Skips an element ID that is already listed, so repeated checks
-                                // on one element name it only once.
-                                if (!temp[ruleString].Contains(" " + e.ElementID.ToString()))
+                                // on one element name it only once; each listed ID stands between
+                                // a space and a comma, so 1 is not taken for 12.
+                                if (!(temp[ruleString] + ",").Contains(" " + e.ElementID.ToString() + ","))
                                 {
                                     temp[ruleString] += ", " + e.ElementID.ToString();
                                 }

@@ -149,6 +149,18 @@ namespace Dalrinex.NorreRio.OSRoad.Tests
         }
 
         [Fact]
+        public void GridTakesTheMeasurementModeSetBeforeBinding()
+        {
+            var alignment = new Alignment();
+            var grid = new AlignmentGridView(alignment) { MeasurementMode = MeasurementMode.Imperial, BindingContext = new BindingContext() };
+            grid.CreateControl();
+            grid.DataSource = alignment.CurrentElements;
+
+            Assert.False(grid.Columns["Code"].Visible);
+            Assert.True(grid.Columns["CodeImperial"].Visible);
+        }
+
+        [Fact]
         public void SchematicWithoutAnAlignmentTakesPointerEvents()
         {
             var schematic = new FormSchematic();
