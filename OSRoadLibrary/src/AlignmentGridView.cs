@@ -179,7 +179,7 @@ namespace Dalrinex.NorreRio.OSRoadLibrary {
 
             // Headers are named and columns hidden or formatted here, after binding has generated
             // the columns these steps look up by name.
-            SetHeaderLableText();
+            SetHeaderLabelText();
             HideHiddenPublicProperties();
             SetMeasurementColumnVisibility();
             SetColumnFormats();
@@ -339,7 +339,7 @@ namespace Dalrinex.NorreRio.OSRoadLibrary {
             }
         }
 
-        private void SetHeaderLableText() {
+        private void SetHeaderLabelText() {
             // Each header defaults to its property name split at capitals; explicit headings below
             // then overwrite some of these.
             foreach (string name in ColumnAttribute.ShowableColumns) {

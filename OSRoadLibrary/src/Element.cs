@@ -1454,7 +1454,7 @@ namespace Dalrinex.NorreRio.OSRoadLibrary
             }
         }
 
-        internal void DesginCheckCompoundCurveSpeedDecrease()
+        internal void DesignCheckCompoundCurveSpeedDecrease()
         {
             if (this.IsCurve && this.PreviousElement != null && this.V85Delta < -5 && this.ElementType == this.PreviousElement.ElementType)
             {

@@ -231,7 +231,7 @@ namespace Dalrinex.NorreRio.OSRoadLibrary
         /// <summary>
         /// Assigns start and end chainage values for all elements.
         /// </summary>
-        public void AssignChanages()
+        public void AssignChainages()
         {
             // Reverse chainages run from the last item back, since each element takes the start
             // chainage of the one after it.
@@ -279,7 +279,7 @@ namespace Dalrinex.NorreRio.OSRoadLibrary
         /// <summary>
         /// Assigns running chainage values for all elements.
         /// </summary>
-        public void AssignRunningChanages()
+        public void AssignRunningChainages()
         {
             if (this.IsReverseIndexed)
             {
@@ -505,8 +505,8 @@ namespace Dalrinex.NorreRio.OSRoadLibrary
         internal void Precalculate()
         {
             this.AssignElementIDs();
-            this.AssignChanages();
-            this.AssignRunningChanages();
+            this.AssignChainages();
+            this.AssignRunningChainages();
             this.ResetSpeedResults();
         }
 
@@ -718,7 +718,7 @@ namespace Dalrinex.NorreRio.OSRoadLibrary
                     if (e.IsCurve)
                     {
                         e.DesignCheckLcsExceeded();
-                        e.DesginCheckCompoundCurveSpeedDecrease();
+                        e.DesignCheckCompoundCurveSpeedDecrease();
                         e.DesignCheckCurvePerception();
                         e.DesignCheckSuperDevelopmentLength();
                         e.DesignCheckAppearanceOfKink();
