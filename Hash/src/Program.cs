@@ -33,14 +33,14 @@ namespace Dalrinex.NorreRio.Hash {
                             // without read sharing arrives here as an IOException and is logged
                             // rather than thrown; the stream is closed either way.
                             string hash;
-                            using (System.IO.FileStream fs = System.IO.File.Open(file, System.IO.FileMode.Open, System.IO.FileAccess.Read, System.IO.FileShare.Read)) {
+                            using (FileStream fs = File.Open(file, FileMode.Open, FileAccess.Read, FileShare.Read)) {
                                 hash = GetMd5Hash(fs);
                             }
                             log.WriteLine(hash);
                             // Zero is set only after the hash line is written; every error path
                             // leaves -1 for the calling script.
                             retValue = 0;
-                        } catch (System.IO.IOException e) {
+                        } catch (IOException e) {
                             log.WriteLine(String.Format("ERROR - {0}", e.Message));
                         }
                     } else {

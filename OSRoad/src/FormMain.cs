@@ -284,7 +284,7 @@ namespace Dalrinex.NorreRio.OSRoad
                 textBoxApproachSpeed.Value = CurrentAlignment.CurrentDirectionApproachSpeed;
 
                 // Details on calculation page
-                numericUpDownLengthDecimals.Value = (decimal)CurrentAlignment.LengthDisplayDecimals;
+                numericUpDownLengthDecimals.Value = CurrentAlignment.LengthDisplayDecimals;
 
                 // Status strip
                 statusLabelIn12d.Enabled = In12D;
@@ -1535,7 +1535,7 @@ namespace Dalrinex.NorreRio.OSRoad
         /// </summary>
         private void FormMain_KeyDown(object sender, KeyEventArgs e)
         {
-            if (e.KeyValue == (int)Keys.Enter)
+            if (e.KeyCode == Keys.Enter)
             {
                 // Invoke 'validated' event handler if the user presses 'Enter'
                 if (ActiveControl == textBoxAlignmentName)

@@ -68,7 +68,7 @@ namespace Dalrinex.NorreRio.OSRoadLibrary
                 List<string> showables = new List<string>();
                 // Every static property below reflects over Element's public instance properties
                 // again on each get.
-                var props = typeof(Dalrinex.NorreRio.OSRoadLibrary.Element).GetProperties(System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.Public);
+                var props = typeof(Element).GetProperties(System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.Public);
                 foreach (var prop in props)
                 {
                     var attributes = prop.GetCustomAttributes(typeof(ColumnAttribute), true);
@@ -96,7 +96,7 @@ namespace Dalrinex.NorreRio.OSRoadLibrary
             get
             {
                 Dictionary<string, string> list = new Dictionary<string, string>();
-                var props = typeof(Dalrinex.NorreRio.OSRoadLibrary.Element).GetProperties(System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.Public);
+                var props = typeof(Element).GetProperties(System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.Public);
                 foreach (var prop in props)
                 {
                     var attributes = prop.GetCustomAttributes(typeof(ColumnAttribute), true);
@@ -120,7 +120,7 @@ namespace Dalrinex.NorreRio.OSRoadLibrary
             get
             {
                 Dictionary<string, string> list = new Dictionary<string, string>();
-                var props = typeof(Dalrinex.NorreRio.OSRoadLibrary.Element).GetProperties(System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.Public);
+                var props = typeof(Element).GetProperties(System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.Public);
                 foreach (var prop in props)
                 {
                     var attributes = prop.GetCustomAttributes(typeof(ColumnAttribute), true);
@@ -147,7 +147,7 @@ namespace Dalrinex.NorreRio.OSRoadLibrary
         public static List<string> GetColumnsWithVisibility(ColumnVisibility visibility)
         {
             List<string> list = new List<string>();
-            var props = typeof(Dalrinex.NorreRio.OSRoadLibrary.Element).GetProperties(System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.Public);
+            var props = typeof(Element).GetProperties(System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.Public);
             foreach (var prop in props)
             {
                 var attributes = prop.GetCustomAttributes(typeof(ColumnAttribute), true);

@@ -1388,13 +1388,13 @@ namespace Dalrinex.NorreRio.OSRoadLibrary
         /// </summary>
         internal void Draw(Graphics graphics, bool flip)
         {
-            Pen redCurvePen = new Pen(Color.Red, (0F));
-            Pen blueStraightPen = new Pen(Color.Blue, (0F));
-            Pen magentaTransitionPen = new Pen(Color.Magenta, (0F));
+            Pen redCurvePen = new Pen(Color.Red, 0F);
+            Pen blueStraightPen = new Pen(Color.Blue, 0F);
+            Pen magentaTransitionPen = new Pen(Color.Magenta, 0F);
             StringFormat elementIDFormat = new StringFormat();
             elementIDFormat.Alignment = StringAlignment.Near;
             elementIDFormat.LineAlignment = StringAlignment.Near;
-            Font labelFont = new Font("Arial", (30F));
+            Font labelFont = new Font("Arial", 30F);
 
             switch (this.ElementType)
             {
@@ -1420,8 +1420,8 @@ namespace Dalrinex.NorreRio.OSRoadLibrary
             {
                 // Draw the hot tracking marker at the end of the element
                 SolidBrush b = new SolidBrush(Color.FromArgb(100, 0, 0, 0));
-                graphics.FillRectangle(b, -(20), -(20), 40, 40);
-                graphics.DrawRectangle(Pens.Black, -(20), -(20), 40, 40);
+                graphics.FillRectangle(b, -20, -20, 40, 40);
+                graphics.DrawRectangle(Pens.Black, -20, -20, 40, 40);
                 b.Dispose();
             }
 
@@ -1948,7 +1948,7 @@ namespace Dalrinex.NorreRio.OSRoadLibrary
         {
             float r = this.RadiusF;
             float targetTranslationX = -(float)Math.Sin(this.SweepAngleRadians) * r;
-            float targetTranslationY = ((float)Math.Cos(this.SweepAngleRadians) * r) - (float)r;
+            float targetTranslationY = ((float)Math.Cos(this.SweepAngleRadians) * r) - r;
 
             // Always translate then draw to keep rotation consistent at all times
             if (flip)
@@ -2124,8 +2124,8 @@ namespace Dalrinex.NorreRio.OSRoadLibrary
         private void DrawStraightTransition(Graphics graphics, Pen pen)
         {
             // This is a duplicate of Draw Straight because in certain conditions we want to draw straight transitions
-            graphics.DrawLine(pen, 0F, 0F, (float)this.Length, 0F);
-            graphics.TranslateTransform((float)this.Length, 0F);
+            graphics.DrawLine(pen, 0F, 0F, this.LengthF, 0F);
+            graphics.TranslateTransform(this.LengthF, 0F);
             graphics.DrawLine(pen, 0, -15, 0, 15);
         }
 

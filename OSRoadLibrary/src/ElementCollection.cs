@@ -33,7 +33,7 @@ namespace Dalrinex.NorreRio.OSRoadLibrary
         {
             // Transition elements are skipped, so this is null when the collection has only
             // transitions.
-            get { return this.FirstOrDefault(new Func<Element, bool>(e => !e.IsTransition)); }
+            get { return this.FirstOrDefault(e => !e.IsTransition); }
         }
 
         /// <summary>
@@ -51,7 +51,7 @@ namespace Dalrinex.NorreRio.OSRoadLibrary
         /// </summary>
         public Element LastNonTransElement
         {
-            get { return this.LastOrDefault(new Func<Element, bool>(e => !e.IsTransition)); }
+            get { return this.LastOrDefault(e => !e.IsTransition); }
         }
 
         public double GetDefaultDesiredSpeed()
@@ -64,11 +64,11 @@ namespace Dalrinex.NorreRio.OSRoadLibrary
                 // when reverse indexed, so the search direction flips.
                 if (this.IsReverseIndexed)
                 {
-                    e = this.FirstOrDefault(new Func<Element, bool>(e1 => e1.DesiredSpeed > 0));
+                    e = this.FirstOrDefault(e1 => e1.DesiredSpeed > 0);
                 }
                 else
                 {
-                    e = this.LastOrDefault(new Func<Element, bool>(e1 => e1.DesiredSpeed > 0));
+                    e = this.LastOrDefault(e1 => e1.DesiredSpeed > 0);
                 }
                 if (e != null)
                 {
@@ -85,7 +85,7 @@ namespace Dalrinex.NorreRio.OSRoadLibrary
             double desiredSpeed = this.ApproachSpeed;
             if (index >= 0 && index < this.Count)
             {
-                Element e = this.LastOrDefault(new Func<Element, bool>(e1 => e1.Index <= index && e1.DesiredSpeed > 0));
+                Element e = this.LastOrDefault(e1 => e1.Index <= index && e1.DesiredSpeed > 0);
                 if (e != null)
                 {
                     desiredSpeed = e.DesiredSpeed;
@@ -420,11 +420,9 @@ namespace Dalrinex.NorreRio.OSRoadLibrary
             {
                 if (e.IsShortOrVeryShortStraight && e.InCurveSection)
                 {
-                    var element = e;
-                    var owner = e.Owner;
                     // Takes the SOS of the first effective curve in the same section. It throws if
                     // that section has no such curve.
-                    element.Sos = owner.FirstOrDefault(e1 => e1.IsEffectiveCurve && e1.Section == element.Section).Sos;
+                    e.Sos = e.Owner.FirstOrDefault(e1 => e1.IsEffectiveCurve && e1.Section == e.Section).Sos;
                 }
             }
 
@@ -603,7 +601,7 @@ namespace Dalrinex.NorreRio.OSRoadLibrary
             var originalGraphicsState = graphics.Save();
 
             this.DrawingCenterIndex = centerIndex;
-            var dottedLine = new Pen(System.Drawing.Color.Black, 0);
+            var dottedLine = new Pen(Color.Black, 0);
             graphics.DrawLine(dottedLine, 0, -25, 0, 25);
             dottedLine.Dispose();
             for (int i = centerIndex; i < this.Count; i++)

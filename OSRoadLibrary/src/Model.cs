@@ -24,14 +24,14 @@ namespace Dalrinex.NorreRio.OSRoadLibrary
 
             if (length < 200)
             {
-                divisor = OSRoadLibrary.Model.LookupShortStraightDivisor(inSpeed);
+                divisor = Model.LookupShortStraightDivisor(inSpeed);
                 // Speed grows linearly with length, e.g. 90 km/h in, 150 m long, divisor 10 gives
                 // 105 km/h out.
                 desiredSpeed = inSpeed + length / divisor;
             }
             else if (length >= 1000)
             {
-                divisor = OSRoadLibrary.Model.LookupLongStraightDivisor(inSpeed);
+                divisor = Model.LookupLongStraightDivisor(inSpeed);
                 desiredSpeed = inSpeed + length / divisor;
             }
             else

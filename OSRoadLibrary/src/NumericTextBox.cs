@@ -102,7 +102,7 @@ namespace Dalrinex.NorreRio.OSRoadLibrary {
             base.OnKeyUp(e);
             // Delete changes text without raising KeyPress, so it is counted as a user change
             // here.
-            if (e.KeyValue == 46) {
+            if (e.KeyCode == Keys.Delete) {
                 IsUserModified = true;
             }
         }
