@@ -256,7 +256,7 @@ namespace Dalrinex.NorreRio.OSRoadLibrary {
 
 
         /// <summary>
-        /// Selects the first row, or the last when the alignment runs Down, scrolls it to the top
+        /// Selects the first row, or the last when the alignment runs B to A, scrolls it to the top
         /// and makes it current.
         /// </summary>
         public void SelectRowAtPointB() {

@@ -195,7 +195,7 @@ namespace Dalrinex.NorreRio.OSRoadLibrary
         }
 
         /// <summary>
-        /// The EffectiveLength uses the Length for Elements that are Straights or RadiusLeft/RadiusRight with Radius greater than 600. The EffectiveLength is always zero for Transitions, and uses an internal calculated value for Radius 600 and under.
+        /// The EffectiveLength uses the Length for Elements that are Straights or CurveLeft/CurveRight with Radius greater than 600. The EffectiveLength is always zero for Transitions, and uses an internal calculated value for Radius 600 and under.
         /// </summary>
         [Column(ColumnVisibility.Hidden)]
         public double EffectiveLength
@@ -400,7 +400,7 @@ namespace Dalrinex.NorreRio.OSRoadLibrary
         }
 
         /// <summary>
-        /// Describes the ElementType (Straight, Transition, RadiusLeft, or RadiusRight).
+        /// Describes the ElementType (Straight, Transition, CurveLeft, or CurveRight).
         /// </summary>
         [Column(ColumnVisibility.Hidden)]
         public ElementType ElementType
@@ -422,7 +422,7 @@ namespace Dalrinex.NorreRio.OSRoadLibrary
         }
 
         /// <summary>
-        /// Returns true if this Element is a Curve (RadiusLeft or RadiusRight).
+        /// Returns true if this Element is a Curve (CurveLeft or CurveRight).
         /// </summary>
         [Column(ColumnVisibility.Hidden)]
         public bool IsCurve

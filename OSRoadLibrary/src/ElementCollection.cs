@@ -240,7 +240,7 @@ namespace Dalrinex.NorreRio.OSRoadLibrary
             if (this.IsReverseIndexed)
             {
                 // Set end chainage and, hence, length.
-                // Call AssignChainages starting at the last element back.
+                // Call AssignChainagesAndLengthBA starting at the last element back.
                 for (int i = this.Count - 1; i >= 0; i--)
                 {
                     Element e = this[i];
@@ -260,7 +260,7 @@ namespace Dalrinex.NorreRio.OSRoadLibrary
                 foreach (Element e in this)
                 {
                     // Set start chainage and, hence, length.
-                    // Call AssignChainages starting at the first element.
+                    // Call AssignChainagesAndLengthAB starting at the first element.
                     if (e.IsFirstElement)
                     {
                         previousElementChainage = this.StartChainage;
