@@ -774,7 +774,7 @@ namespace Dalrinex.NorreRio.OSRoad
         
         /// <summary>
         /// Focus goes to the chainage that was not preloaded: the end chainage in AB and the start
-        /// chainage in BA. Imperial mode uses the imperial box, while metric and dual use the
+        /// chainage in BA. Imperial mode uses the imperial box, while Metric and Both use the
         /// metric one.
         /// </summary>
         private void Form_Shown(object sender, EventArgs e)

@@ -170,7 +170,7 @@ namespace Dalrinex.NorreRio.OSRoad
         /// <summary>
         /// Two elements are built from WorkElement. The current-direction list always gets the one
         /// built with StartChainage before EndChainage, and the parallel list gets the one with the
-        /// two swapped, whatever the local names C and B suggest.
+        /// two swapped.
         /// </summary>
         private void CommitEdits()
         {
@@ -178,39 +178,39 @@ namespace Dalrinex.NorreRio.OSRoad
 
             if (this.Alignment.CurrentDirection == Direction.AB)
             {
-                Element newElementC = new Element(this.WorkElement.ElementType, 0.0, this.WorkElement.Length, this.WorkElement.StartChainage, this.WorkElement.EndChainage, 0.0, 0.0, this.WorkElement.Remarks);
-                Element newElementB = new Element(this.WorkElement.ElementType, 0.0, this.WorkElement.Length, this.WorkElement.EndChainage, this.WorkElement.StartChainage, 0.0, 0.0, this.WorkElement.Remarks);
+                Element elementAB = new Element(this.WorkElement.ElementType, 0.0, this.WorkElement.Length, this.WorkElement.StartChainage, this.WorkElement.EndChainage, 0.0, 0.0, this.WorkElement.Remarks);
+                Element elementBA = new Element(this.WorkElement.ElementType, 0.0, this.WorkElement.Length, this.WorkElement.EndChainage, this.WorkElement.StartChainage, 0.0, 0.0, this.WorkElement.Remarks);
                 // The new element goes after the selected row, and the parallel copy goes at the
                 // mirrored position. With RowCount 5 and row 1 selected, current gets index 2 and
                 // parallel gets 5-1-1 = 3. With no selected row this falls back to appending.
                 if (this.AddElementMode == AddElementMode.Insert && this.Alignment.GridView.CurrentRow != null && this.Alignment.GridView.CurrentRow.Index >= 0)
                 {
-                    this.Alignment.CurrentElements.Insert(this.Alignment.GridView.CurrentRow.Index + 1, newElementC);
-                    this.Alignment.ParallelElements.Insert(this.Alignment.GridView.RowCount - 1 - this.Alignment.GridView.CurrentRow.Index, newElementB);
-                    addedElement = newElementC;
+                    this.Alignment.CurrentElements.Insert(this.Alignment.GridView.CurrentRow.Index + 1, elementAB);
+                    this.Alignment.ParallelElements.Insert(this.Alignment.GridView.RowCount - 1 - this.Alignment.GridView.CurrentRow.Index, elementBA);
+                    addedElement = elementAB;
                 }
                 else
                 {
-                    this.Alignment.CurrentElements.Add(newElementC);
-                    this.Alignment.ParallelElements.Add(newElementB);
+                    this.Alignment.CurrentElements.Add(elementAB);
+                    this.Alignment.ParallelElements.Add(elementBA);
                 }
             }
             else
             {
-                Element newElementC = new Element(this.WorkElement.ElementType, 0.0, this.WorkElement.Length, this.WorkElement.EndChainage, this.WorkElement.StartChainage, 0.0, 0.0, this.WorkElement.Remarks);
-                Element newElementB = new Element(this.WorkElement.ElementType, 0.0, this.WorkElement.Length, this.WorkElement.StartChainage, this.WorkElement.EndChainage, 0.0, 0.0, this.WorkElement.Remarks);
+                Element elementAB = new Element(this.WorkElement.ElementType, 0.0, this.WorkElement.Length, this.WorkElement.EndChainage, this.WorkElement.StartChainage, 0.0, 0.0, this.WorkElement.Remarks);
+                Element elementBA = new Element(this.WorkElement.ElementType, 0.0, this.WorkElement.Length, this.WorkElement.StartChainage, this.WorkElement.EndChainage, 0.0, 0.0, this.WorkElement.Remarks);
                 // In reverse the new element goes before the selected row. With RowCount 5 and row
                 // 1 selected, current gets index 1 and parallel gets 5-1 = 4.
                 if (this.AddElementMode == AddElementMode.Insert && this.Alignment.GridView.CurrentRow != null && this.Alignment.GridView.CurrentRow.Index >= 0)
                 {
-                    this.Alignment.CurrentElements.Insert(this.Alignment.GridView.CurrentRow.Index, newElementB);
-                    this.Alignment.ParallelElements.Insert(this.Alignment.GridView.RowCount - this.Alignment.GridView.CurrentRow.Index, newElementC);
-                    addedElement = newElementB;
+                    this.Alignment.CurrentElements.Insert(this.Alignment.GridView.CurrentRow.Index, elementBA);
+                    this.Alignment.ParallelElements.Insert(this.Alignment.GridView.RowCount - this.Alignment.GridView.CurrentRow.Index, elementAB);
+                    addedElement = elementBA;
                 }
                 else
                 {
-                    this.Alignment.CurrentElements.Add(newElementB);
-                    this.Alignment.ParallelElements.Add(newElementC);
+                    this.Alignment.CurrentElements.Add(elementBA);
+                    this.Alignment.ParallelElements.Add(elementAB);
                 }
             }
 
