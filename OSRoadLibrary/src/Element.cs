@@ -297,7 +297,7 @@ namespace Dalrinex.NorreRio.OSRoadLibrary
         }
     
         /// <summary>
-        /// The LowSpeedLimit applicable to curves using the Lateral Friction Coefficient.  
+        /// The limiting curve speed (LCS) applicable to curves using the Lateral Friction Coefficient.  
         /// </summary>
         [Column(ColumnVisibility.Visible, "LCS\n\n\n(km/h)", "F0")]
         public double Lcs
@@ -1797,34 +1797,34 @@ namespace Dalrinex.NorreRio.OSRoadLibrary
 
                 if (overdrive > 0)
                 {
-                    double LowSpeedLimitMargin = this.Owner.LimitingCurveSpeedMargin;
+                    double limitingCurveSpeedMargin = this.Owner.LimitingCurveSpeedMargin;
                     // The margin scales in fifths with approach speed: none below 50, 1/5 below
                     // 55, up to 4/5 below 70, and the full margin from 70. For example, a 10km/h
                     // margin at 62km/h becomes 6km/h.
                     if (inSpeed < 50)
                     {
-                        LowSpeedLimitMargin = 0;
+                        limitingCurveSpeedMargin = 0;
                     }
                     else if (inSpeed < 55)
                     {
-                        LowSpeedLimitMargin = LowSpeedLimitMargin / 5;
+                        limitingCurveSpeedMargin = limitingCurveSpeedMargin / 5;
                     }
                     else if (inSpeed < 60)
                     {
-                        LowSpeedLimitMargin = (LowSpeedLimitMargin * 2) / 5;
+                        limitingCurveSpeedMargin = (limitingCurveSpeedMargin * 2) / 5;
                     }
                     else if (inSpeed < 65)
                     {
-                        LowSpeedLimitMargin = (LowSpeedLimitMargin * 3) / 5;
+                        limitingCurveSpeedMargin = (limitingCurveSpeedMargin * 3) / 5;
                     }
                     else if (inSpeed < 70)
                     {
-                        LowSpeedLimitMargin = (LowSpeedLimitMargin * 4) / 5;
+                        limitingCurveSpeedMargin = (limitingCurveSpeedMargin * 4) / 5;
                     }
 
-                    outSpeed = this.Lcs + LowSpeedLimitMargin;
+                    outSpeed = this.Lcs + limitingCurveSpeedMargin;
 
-                    this.NotifyRule(45, string.Format("Relatively tight curve (overdrive {0:F0}km/h) so applied LCS + {1:F0}km/h as V85.", overdrive, LowSpeedLimitMargin));
+                    this.NotifyRule(45, string.Format("Relatively tight curve (overdrive {0:F0}km/h) so applied LCS + {1:F0}km/h as V85.", overdrive, limitingCurveSpeedMargin));
                 }
                 else
                 {
